@@ -1,0 +1,144 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class SurvivalTests
+{
+	static SurvivalSceneController Start(string mode, string theme = null)
+	{
+		Play.Fresh(theme);
+		Assert.True(Example.Press("survival_" + mode + "_button"));
+		return Play.Find<SurvivalSceneController>();
+	}
+
+	[Fact]
+	public void J6_StartShowsScoreZeroAndReadsTheModesHighScore()
+	{
+		PlayerPrefs.DeleteAll();
+		PlayerPrefs.SetInt("survival_hard_mode_high_score", 7);
+		Example.Start();
+		Assert.True(Example.Press("survival_hard_button"));
+		SurvivalSceneController game = Play.Find<SurvivalSceneController>();
+		Assert.Equal("Score: 0", game.score_text.text);
+		Play.Until(() => !game.game_running);
+		Assert.Equal("High: 7", game.high_score_text.text);
+	}
+
+	[Theory]
+	[InlineData(0, 5, 0)]
+	[InlineData(3, 3, 5)]
+	public void J6_AnOldHighScoreMovesToEasysOnlyWhenEasysIsZero(int easy, int easyAfter, int oldAfter)
+	{
+		PlayerPrefs.DeleteAll();
+		PlayerPrefs.SetInt("high_score", 5);
+		PlayerPrefs.SetInt("survival_easy_mode_high_score", easy);
+		Example.Start();
+		Assert.True(Example.Press("survival_easy_button"));
+		Assert.Equal(easyAfter, PlayerPrefs.GetInt("survival_easy_mode_high_score"));
+		Assert.Equal(oldAfter, PlayerPrefs.GetInt("high_score"));
+	}
+
+	[Theory]
+	[InlineData("light", 0f)]
+	[InlineData("darkness", 1f)]
+	public void J7_CirclesSpawnInTheAreaInTheThemesColourEachSoonerThanTheLast(string theme, float shade)
+	{
+		SurvivalSceneController game = Start("easy", theme);
+		foreach (float rate in new[] { 0.8f, 0.7f, 0.6f }) {
+			CircleSprite circle = Play.UntilCircle();
+			Vector3 position = circle.transform.position;
+			Assert.InRange(position.x, -2.5f, 2.49f);
+			Assert.InRange(position.y, -3.5f, 3.49f);
+			Assert.Equal(new Color(shade, shade, shade, 1f), circle.GetComponent<SpriteRenderer>().color);
+			Assert.Equal(rate, game.spawn_rate, 4);
+			Play.Pop(circle);
+		}
+	}
+
+	[Fact]
+	public void J8_CirclesGrowSpinTurnRedAndEndTheGameAtFullSize()
+	{
+		SurvivalSceneController game = Start("hard");
+		CircleSprite circle = Play.UntilCircle();
+		Transform transform = circle.transform;
+		SpriteRenderer sprite = circle.GetComponent<SpriteRenderer>();
+		Engine.RunFrame();
+		Assert.Equal(10f, transform.rotation.eulerAngles.z, 3);
+		Play.Until(() => transform.localScale.x >= 1.125f || sprite.color.Equals(Play.Red));
+		Assert.True(transform.localScale.x >= 1.125f);
+		Assert.Equal(Play.Red, sprite.color);
+		Play.Until(() => transform.localScale.x >= 1.5f || !game.game_running);
+		Assert.True(game.game_running);
+		Engine.RunFrame();
+		Assert.False(game.game_running);
+	}
+
+	[Fact]
+	public void J9_TappingACirclePopsItForAPoint()
+	{
+		SurvivalSceneController game = Start("easy");
+		Play.Pop(Play.UntilCircle());
+		Assert.Equal("Score: 1", game.score_text.text);
+		Assert.Equal(1, game.GetComponents<AudioSource>()[0].timesPlayed);
+		Assert.Empty(Play.Circles());
+	}
+
+	[Theory]
+	[InlineData("easy")]
+	[InlineData("hard")]
+	[InlineData("insane")]
+	public void J10_ANewHighScoreIsSavedUnderItsModeAndCelebrated(string mode)
+	{
+		SurvivalSceneController game = Start(mode, "light");
+		Play.Pop(Play.UntilCircle());
+		Play.Until(() => !game.game_running);
+		AudioSource[] sounds = game.GetComponents<AudioSource>();
+		Assert.Equal(1, sounds[1].timesPlayed);
+		Assert.Equal(1, sounds[2].timesPlayed);
+		Assert.True(game.menu_panel.activeSelf);
+		Assert.Equal(Play.White, game.menu_panel.GetComponent<Image>().color);
+		Assert.Equal("Score: 1", game.ending_score_text.text);
+		Assert.Equal("High: 1", game.high_score_text.text);
+		Assert.Equal(Play.Black, game.high_score_text.color);
+		Assert.Equal(Play.Yellow, game.ending_score_text.color);
+		Assert.Equal(Play.Yellow, game.game_over_text.color);
+		Assert.Equal("NEW HIGH SCORE", game.game_over_text.text);
+		foreach (string each in new[] { "easy", "hard", "insane" })
+			Assert.Equal(each == mode ? 1 : 0, PlayerPrefs.GetInt("survival_" + each + "_mode_high_score"));
+		int circles = Play.Circles().Length;
+		float scale = Play.Circles()[0].transform.localScale.x;
+		Example.Wait(120);
+		Assert.Equal(circles, Play.Circles().Length);
+		Assert.Equal(scale, Play.Circles()[0].transform.localScale.x);
+	}
+
+	[Fact]
+	public void J10_AScoreNotAboveTheHighScoreChangesNone()
+	{
+		PlayerPrefs.DeleteAll();
+		PlayerPrefs.SetInt("survival_easy_mode_high_score", 1);
+		Example.Start();
+		Assert.True(Example.Press("survival_easy_button"));
+		SurvivalSceneController game = Play.Find<SurvivalSceneController>();
+		Play.Pop(Play.UntilCircle());
+		Play.Until(() => !game.game_running);
+		Assert.Equal(Play.Black, game.menu_panel.GetComponent<Image>().color);
+		Assert.Equal("Score: 1", game.ending_score_text.text);
+		Assert.Equal(Play.White, game.ending_score_text.color);
+		Assert.Equal("High: 1", game.high_score_text.text);
+		Assert.Equal("GAME OVER", game.game_over_text.text);
+		Assert.Equal(0, game.GetComponents<AudioSource>()[2].timesPlayed);
+		Assert.Equal(1, PlayerPrefs.GetInt("survival_easy_mode_high_score"));
+	}
+
+	[Fact]
+	public void J11_TheMainMenuButtonShowsAtGameOverAndLoadsTheMenu()
+	{
+		SurvivalSceneController game = Start("insane");
+		Assert.False(Example.Press("main_menu_button"));
+		Play.Until(() => !game.game_running);
+		Assert.True(Example.Press("main_menu_button"));
+		Assert.NotNull(Play.Find<MainMenuSceneController>());
+		Assert.Null(Play.Find<SurvivalSceneController>());
+	}
+}
