@@ -145,7 +145,9 @@ public static class Example
 		game.black_background.GetComponent<SpriteRenderer>().color = black;
 		game.white_background = Add<SpriteRenderer>("white_background").gameObject;
 		game.score_text = Add<Text>("score_text");
-		game.menu_panel = Add<Image>("menu_panel").gameObject;
+		Image panel = Add<Image>("menu_panel");
+		panel.color = new Color(1f, 1f, 1f, 0.392f); // a new Unity panel's
+		game.menu_panel = panel.gameObject;
 		game.game_over_text = Add<Text>("game_over_text", game.menu_panel);
 		game.game_over_text.text = "GAME OVER";
 		game.game_over_text.color = new Color(1f, 0f, 0f, 1f);

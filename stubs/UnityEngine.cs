@@ -323,7 +323,7 @@ namespace UnityEngine.UI
 	public class Text : Component
 	{
 		public string text = "";
-		public Color color = new Color(0f, 0f, 0f, 1f);
+		public Color color = new Color(0.196f, 0.196f, 0.196f, 1f);
 	}
 
 	public class Image : Component

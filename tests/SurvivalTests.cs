@@ -92,9 +92,6 @@ public class SurvivalTests
 		SurvivalSceneController game = Start(mode, "light");
 		Play.Pop(Play.UntilCircle());
 		Play.Until(() => !game.game_running);
-		AudioSource[] sounds = game.GetComponents<AudioSource>();
-		Assert.Equal(1, sounds[1].timesPlayed);
-		Assert.Equal(1, sounds[2].timesPlayed);
 		Assert.True(game.menu_panel.activeSelf);
 		Assert.Equal(Play.White, game.menu_panel.GetComponent<Image>().color);
 		Assert.Equal("Score: 1", game.ending_score_text.text);
@@ -106,10 +103,14 @@ public class SurvivalTests
 		foreach (string each in new[] { "easy", "hard", "insane" })
 			Assert.Equal(each == mode ? 1 : 0, PlayerPrefs.GetInt("survival_" + each + "_mode_high_score"));
 		int circles = Play.Circles().Length;
-		float scale = Play.Circles()[0].transform.localScale.x;
+		Transform newest = Play.Circles()[circles - 1].transform;
+		float scale = newest.localScale.x;
 		Example.Wait(120);
 		Assert.Equal(circles, Play.Circles().Length);
-		Assert.Equal(scale, Play.Circles()[0].transform.localScale.x);
+		Assert.Equal(scale, newest.localScale.x);
+		AudioSource[] sounds = game.GetComponents<AudioSource>();
+		Assert.Equal(1, sounds[1].timesPlayed);
+		Assert.Equal(1, sounds[2].timesPlayed);
 	}
 
 	[Fact]
