@@ -4,9 +4,8 @@ using Xunit;
 
 public class SurvivalTests
 {
-	static SurvivalSceneController Start(string mode, string theme = null)
+	static SurvivalSceneController Begin(string mode)
 	{
-		Play.Fresh(theme);
 		Assert.True(Example.Press("survival_" + mode + "_button"));
 		return Play.Find<SurvivalSceneController>();
 	}
@@ -14,11 +13,9 @@ public class SurvivalTests
 	[Fact]
 	public void J6_StartShowsScoreZeroAndReadsTheModesHighScore()
 	{
-		PlayerPrefs.DeleteAll();
+		Play.Fresh();
 		PlayerPrefs.SetInt("survival_hard_mode_high_score", 7);
-		Example.Start();
-		Assert.True(Example.Press("survival_hard_button"));
-		SurvivalSceneController game = Play.Find<SurvivalSceneController>();
+		SurvivalSceneController game = Begin("hard");
 		Assert.Equal("Score: 0", game.score_text.text);
 		Play.Until(() => !game.game_running);
 		Assert.Equal("High: 7", game.high_score_text.text);
@@ -29,11 +26,10 @@ public class SurvivalTests
 	[InlineData(3, 3, 5)]
 	public void J6_AnOldHighScoreMovesToEasysOnlyWhenEasysIsZero(int easy, int easyAfter, int oldAfter)
 	{
-		PlayerPrefs.DeleteAll();
+		Play.Fresh();
 		PlayerPrefs.SetInt("high_score", 5);
 		PlayerPrefs.SetInt("survival_easy_mode_high_score", easy);
-		Example.Start();
-		Assert.True(Example.Press("survival_easy_button"));
+		Begin("easy");
 		Assert.Equal(easyAfter, PlayerPrefs.GetInt("survival_easy_mode_high_score"));
 		Assert.Equal(oldAfter, PlayerPrefs.GetInt("high_score"));
 	}
@@ -43,7 +39,8 @@ public class SurvivalTests
 	[InlineData("darkness", 1f)]
 	public void J7_CirclesSpawnInTheAreaInTheThemesColourEachSoonerThanTheLast(string theme, float shade)
 	{
-		SurvivalSceneController game = Start("easy", theme);
+		Play.Fresh(theme);
+		SurvivalSceneController game = Begin("easy");
 		foreach (float rate in new[] { 0.8f, 0.7f, 0.6f }) {
 			CircleSprite circle = Play.UntilCircle();
 			Vector3 position = circle.transform.position;
@@ -58,7 +55,8 @@ public class SurvivalTests
 	[Fact]
 	public void J8_CirclesGrowSpinTurnRedAndEndTheGameAtFullSize()
 	{
-		SurvivalSceneController game = Start("hard");
+		Play.Fresh();
+		SurvivalSceneController game = Begin("hard");
 		CircleSprite circle = Play.UntilCircle();
 		Transform transform = circle.transform;
 		SpriteRenderer sprite = circle.GetComponent<SpriteRenderer>();
@@ -76,7 +74,8 @@ public class SurvivalTests
 	[Fact]
 	public void J9_TappingACirclePopsItForAPoint()
 	{
-		SurvivalSceneController game = Start("easy");
+		Play.Fresh();
+		SurvivalSceneController game = Begin("easy");
 		Play.Pop(Play.UntilCircle());
 		Assert.Equal("Score: 1", game.score_text.text);
 		Assert.Equal(1, game.GetComponents<AudioSource>()[0].timesPlayed);
@@ -89,7 +88,8 @@ public class SurvivalTests
 	[InlineData("insane")]
 	public void J10_ANewHighScoreIsSavedUnderItsModeAndCelebrated(string mode)
 	{
-		SurvivalSceneController game = Start(mode, "light");
+		Play.Fresh("light");
+		SurvivalSceneController game = Begin(mode);
 		Play.Pop(Play.UntilCircle());
 		Play.Until(() => !game.game_running);
 		Assert.True(game.menu_panel.activeSelf);
@@ -116,11 +116,9 @@ public class SurvivalTests
 	[Fact]
 	public void J10_AScoreNotAboveTheHighScoreChangesNone()
 	{
-		PlayerPrefs.DeleteAll();
+		Play.Fresh();
 		PlayerPrefs.SetInt("survival_easy_mode_high_score", 1);
-		Example.Start();
-		Assert.True(Example.Press("survival_easy_button"));
-		SurvivalSceneController game = Play.Find<SurvivalSceneController>();
+		SurvivalSceneController game = Begin("easy");
 		Play.Pop(Play.UntilCircle());
 		Play.Until(() => !game.game_running);
 		Assert.Equal(Play.Black, game.menu_panel.GetComponent<Image>().color);
@@ -135,7 +133,8 @@ public class SurvivalTests
 	[Fact]
 	public void J11_TheMainMenuButtonShowsAtGameOverAndLoadsTheMenu()
 	{
-		SurvivalSceneController game = Start("insane");
+		Play.Fresh();
+		SurvivalSceneController game = Begin("insane");
 		Assert.False(Example.Press("main_menu_button"));
 		Play.Until(() => !game.game_running);
 		Assert.True(Example.Press("main_menu_button"));
