@@ -314,7 +314,7 @@ namespace UnityEngine.UI
 			// The click that the host gives.
 			public void Invoke()
 			{
-				foreach (System.Action call in listeners.ToArray())
+				foreach (System.Action call in listeners)
 					call();
 			}
 		}
