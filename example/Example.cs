@@ -12,9 +12,6 @@ public static class Example
 {
 	const string Commands = "commands: press NAME (a shown button) | wait N (frames) | tap X Y (a world point)";
 
-	// The pointer when nothing touches the screen: off it.
-	static readonly Vector3 lifted = new Vector3(0f, 100f, 0f);
-
 	static readonly Color black = new Color(0f, 0f, 0f, 1f);
 	static readonly Color white = new Color(1f, 1f, 1f, 1f);
 
@@ -53,7 +50,6 @@ public static class Example
 		GameObject dark_circle = Circle("dark_circle", black);
 		Engine.scenes[0] = MainMenu;
 		Engine.scenes[1] = () => Survival(light_circle, dark_circle);
-		Input.mousePosition = lifted;
 		SceneManager.LoadScene(0);
 		Engine.RunFrame();
 	}
@@ -75,12 +71,13 @@ public static class Example
 			Engine.RunFrame();
 	}
 
-	// Touches the world point x, y for one frame.
+	// Clicks the world point x, y: the button is down for one frame, and the pointer stays there.
 	public static void Tap(float x, float y)
 	{
 		Input.mousePosition = new Vector3(x, y, 0f);
+		Input.mouseButtonDown = true;
 		Engine.RunFrame();
-		Input.mousePosition = lifted;
+		Input.mouseButtonDown = false;
 	}
 
 	public static string Screen()

@@ -11,13 +11,15 @@ namespace UnityEngine
 	{
 		public static readonly Dictionary<int, System.Action> scenes = new Dictionary<int, System.Action>();
 		internal static List<GameObject> objects = new List<GameObject>();
+		internal static readonly List<GameObject> destroyed = new List<GameObject>();
 
 		internal static bool IsLive(GameObject gameObject)
 		{
 			return objects.Contains(gameObject) && gameObject.activeInHierarchy;
 		}
 
-		// One frame: Start once for each new behaviour, then Update for each; objects made during the frame wait for the next.
+		// One frame: Start once for each new behaviour, then Update for each; objects made during the frame wait
+		// for the next, and those destroyed during it go at its end.
 		public static void RunFrame()
 		{
 			MonoBehaviour[] behaviours = Object.FindObjectsOfType<MonoBehaviour>();
@@ -31,6 +33,8 @@ namespace UnityEngine
 				if (IsLive(behaviour.gameObject))
 					Call(behaviour, "Update");
 			}
+			objects.RemoveAll(destroyed.Contains);
+			destroyed.Clear();
 			Time.time += Time.deltaTime;
 		}
 
@@ -65,7 +69,7 @@ namespace UnityEngine
 
 		public static void Destroy(Object obj)
 		{
-			Engine.objects.Remove((GameObject)obj);
+			Engine.destroyed.Add((GameObject)obj);
 		}
 
 		// The components of type T on the loaded scene's active objects.
@@ -243,6 +247,10 @@ namespace UnityEngine
 	public static class Input
 	{
 		public static Vector3 mousePosition;
+		// The host sets it for the frame in which the button goes down.
+		public static bool mouseButtonDown;
+
+		public static bool GetMouseButtonDown(int button) => button == 0 && mouseButtonDown;
 	}
 
 	// One screen unit is one world unit.

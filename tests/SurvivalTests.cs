@@ -75,11 +75,19 @@ public class SurvivalTests
 	public void J9_TappingACirclePopsItForAPoint()
 	{
 		Play.Fresh();
-		SurvivalSceneController game = Begin("easy");
-		Play.Pop(Play.UntilCircle());
+		SurvivalSceneController game = Begin("insane");
+		Play.Until(() => Play.Circles().Length == 2);
+		CircleSprite circle = Play.Circles()[0];
+		// The pointer resting on a circle, with no click, pops nothing.
+		Input.mousePosition = circle.transform.position;
+		Engine.RunFrame();
+		Assert.Equal(2, Play.Circles().Length);
+		// A click pops that circle alone, for one point, though two circles see it.
+		Play.Pop(circle);
 		Assert.Equal("Score: 1", game.score_text.text);
 		Assert.Equal(1, game.GetComponents<AudioSource>()[0].timesPlayed);
-		Assert.Empty(Play.Circles());
+		Assert.DoesNotContain(circle, Play.Circles());
+		Assert.Single(Play.Circles());
 	}
 
 	[Theory]

@@ -85,7 +85,7 @@ public class CircleSprite : AppBase
 
                 Vector3 mousepos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
                 RaycastHit2D hit = Physics2D.Raycast(mousepos, Vector2.zero);
-                if (hit != false && hit.collider != null)
+                if (Input.GetMouseButtonDown(0) && hit != false && hit.collider != null && hit.collider.gameObject == this.gameObject)
                 {
                     doHit(hit);
                 }
