@@ -88,13 +88,13 @@ public class SurvivalSceneController : AppBase
 			return spawn_rate;
 		}
 
-		float getPlayMode() {
-			float play_mode = getSurvivalEasyMaxSpawnRate ();
+		float getMaxSpawnRate() {
+			float max_spawn_rate = getSurvivalEasyMaxSpawnRate ();
 			if (isSurvivalHardMode ())
-				play_mode = getSurvivalHardMaxSpawnRate ();
+				max_spawn_rate = getSurvivalHardMaxSpawnRate ();
 			else if (isSurvivalInsaneMode ())
-				play_mode = getSurvivalInsaneMaxSpawnRate ();
-			return play_mode;
+				max_spawn_rate = getSurvivalInsaneMaxSpawnRate ();
+			return max_spawn_rate;
 		}
 
     // Use this for initialization
@@ -124,7 +124,7 @@ public class SurvivalSceneController : AppBase
 
 		spawn_rate = getSpawnRate();
 	
-		max_spawn_rate = getPlayMode();
+		max_spawn_rate = getMaxSpawnRate();
 
         score = 0;
 
