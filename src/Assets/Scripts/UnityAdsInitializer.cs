@@ -12,10 +12,7 @@ public class UnityAdsInitializer : MonoBehaviour
     void Start()
     {
         string getGameId() { 
-            string gameId = null;
-            gameId = androidGameId; 
-
-            return gameId;
+            return androidGameId;
         }
 
         if (Advertisement.isSupported && !Advertisement.isInitialized)
