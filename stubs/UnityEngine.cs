@@ -50,9 +50,9 @@ namespace UnityEngine
 	{
 		public string name;
 
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{
-			GameObject from = (GameObject)original;
+			GameObject from = original as GameObject;
 			GameObject copy = new GameObject(from.name + "(Clone)");
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
@@ -64,7 +64,7 @@ namespace UnityEngine
 				clone.gameObject = copy;
 				copy.components.Add(clone);
 			}
-			return copy;
+			return copy as T;
 		}
 
 		public static void Destroy(Object obj)

@@ -49,10 +49,10 @@ public class SurvivalSceneController : AppBase
 		GameObject circle;
 		if (isLight ()) {
 
-			circle = Instantiate (dark_circle, newPosition, new_circle_spawn.rotation) as GameObject;
+			circle = Instantiate (dark_circle, newPosition, new_circle_spawn.rotation);
 
 		} else {
-			circle = Instantiate (light_circle, newPosition, new_circle_spawn.rotation) as GameObject;
+			circle = Instantiate (light_circle, newPosition, new_circle_spawn.rotation);
 		}
 	
         CircleSprite circleController = circle.GetComponent<CircleSprite>();
