@@ -6,7 +6,7 @@ using Xunit;
 public class MenuTests
 {
 	[Fact]
-	public void J1_ThemeButtonsStoreTheThemeAndPaintTheBackground()
+	public void ThemeButtonsStoreTheThemeAndPaintTheBackground()
 	{
 		Play.Fresh();
 		UnityEngine.UI.Image background = Play.Find<MainMenuSceneController>().background_image;
@@ -23,7 +23,7 @@ public class MenuTests
 	[InlineData("easy", 0.9f, 0.2f, 1.02f)]
 	[InlineData("hard", 0.75f, 0.15f, 1.025f)]
 	[InlineData("insane", 0.5f, 0.1f, 1.03f)]
-	public void J2_SurvivalModeSetsItsRates(string mode, float first, float shortest, float growth)
+	public void SurvivalModeSetsItsRates(string mode, float first, float shortest, float growth)
 	{
 		Play.Fresh();
 		Assert.True(Example.Press("survival_" + mode + "_button"));
@@ -40,7 +40,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J3_TheFifthStartShowsAnAdAndTheCountStartsAgain()
+	public void TheFifthStartShowsAnAdAndTheCountStartsAgain()
 	{
 		Play.Fresh();
 		for (int start = 1; start <= 6; start++) {
@@ -53,7 +53,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J4_TheMenusStartInitializesAdsWithTheAndroidGameId()
+	public void TheMenusStartInitializesAdsWithTheAndroidGameId()
 	{
 		Play.Fresh();
 		Assert.True(Advertisement.isInitialized);
@@ -63,7 +63,7 @@ public class MenuTests
 	[Theory]
 	[InlineData("play_light_button", "light", false)]
 	[InlineData("play_darkness_button", "dark", true)]
-	public void J5_PlayButtonsStoreTheThemeAndStartSurvival(string button, string stored, bool dark)
+	public void PlayButtonsStoreTheThemeAndStartSurvival(string button, string stored, bool dark)
 	{
 		Play.Fresh();
 		Assert.True(Example.Press(button));

@@ -11,7 +11,7 @@ public class SurvivalTests
 	}
 
 	[Fact]
-	public void J6_StartShowsScoreZeroAndReadsTheModesHighScore()
+	public void StartShowsScoreZeroAndReadsTheModesHighScore()
 	{
 		Play.Fresh();
 		PlayerPrefs.SetInt("survival_hard_mode_high_score", 7);
@@ -24,7 +24,7 @@ public class SurvivalTests
 	[Theory]
 	[InlineData(0, 5, 0)]
 	[InlineData(3, 3, 5)]
-	public void J6_AnOldHighScoreMovesToEasysOnlyWhenEasysIsZero(int easy, int easyAfter, int oldAfter)
+	public void AnOldHighScoreMovesToEasysOnlyWhenEasysIsZero(int easy, int easyAfter, int oldAfter)
 	{
 		Play.Fresh();
 		PlayerPrefs.SetInt("high_score", 5);
@@ -37,7 +37,7 @@ public class SurvivalTests
 	[Theory]
 	[InlineData("light", 0f)]
 	[InlineData("darkness", 1f)]
-	public void J7_CirclesSpawnInTheAreaInTheThemesColourEachSoonerThanTheLast(string theme, float shade)
+	public void CirclesSpawnInTheAreaInTheThemesColourEachSoonerThanTheLast(string theme, float shade)
 	{
 		Play.Fresh(theme);
 		SurvivalSceneController game = Begin("easy");
@@ -53,7 +53,7 @@ public class SurvivalTests
 	}
 
 	[Fact]
-	public void J8_CirclesGrowSpinTurnRedAndEndTheGameAtFullSize()
+	public void CirclesGrowSpinTurnRedAndEndTheGameAtFullSize()
 	{
 		Play.Fresh();
 		SurvivalSceneController game = Begin("hard");
@@ -72,7 +72,7 @@ public class SurvivalTests
 	}
 
 	[Fact]
-	public void J9_TappingACirclePopsItForAPoint()
+	public void TappingACirclePopsItForAPoint()
 	{
 		Play.Fresh();
 		SurvivalSceneController game = Begin("insane");
@@ -94,7 +94,7 @@ public class SurvivalTests
 	[InlineData("easy")]
 	[InlineData("hard")]
 	[InlineData("insane")]
-	public void J10_ANewHighScoreIsSavedUnderItsModeAndCelebrated(string mode)
+	public void ANewHighScoreIsSavedUnderItsModeAndCelebrated(string mode)
 	{
 		Play.Fresh("light");
 		SurvivalSceneController game = Begin(mode);
@@ -122,7 +122,7 @@ public class SurvivalTests
 	}
 
 	[Fact]
-	public void J10_AScoreNotAboveTheHighScoreChangesNone()
+	public void AScoreNotAboveTheHighScoreChangesNone()
 	{
 		Play.Fresh();
 		PlayerPrefs.SetInt("survival_easy_mode_high_score", 1);
@@ -139,7 +139,7 @@ public class SurvivalTests
 	}
 
 	[Fact]
-	public void J11_TheMainMenuButtonShowsAtGameOverAndLoadsTheMenu()
+	public void TheMainMenuButtonShowsAtGameOverAndLoadsTheMenu()
 	{
 		Play.Fresh();
 		SurvivalSceneController game = Begin("insane");
